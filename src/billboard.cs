@@ -8,7 +8,7 @@ public class billboard : MonoBehaviour
 {
 	public GameObject cam;
 
-	public virtual void start()
+	public virtual void Start()
 	{
 		// Finds the camera by its exact object name "Main Camera".
 		cam = GameObject.Find("Main Camera");

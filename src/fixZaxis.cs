@@ -2,7 +2,7 @@
 public class fixZaxis : UnityEngine.MonoBehaviour {
 	public float rot;
 	
-	public virtual void start()
+	public virtual void Start()
 	{
 		rot=transform.rotation.z;
 	}

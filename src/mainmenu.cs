@@ -48,7 +48,7 @@ public class mainmenu : MonoBehaviour
 		maindisplay = true;
 	}
 
-	public virtual void start()
+	public virtual void Start()
 	{
 		steer = PlayerPrefs.GetInt("pauseMenusteer");
 	}
