@@ -36,7 +36,7 @@ public static class Program
 					case "move": target.transform.position = new Vector3(Number(2), Number(3), Number(4)); break;
 					case "set": Boo.Lang.Runtime.RuntimeServices.SetProperty(target.components.First(c => c.GetType().GetField(words[2]) != null), words[2], Number(3)); break;
 					case "hit": target.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(Number(2), 0, 0) }); break;
-					case "show": Show(target); continue;
+					case "show": Show(GameObject.Find(rest)); continue;
 					case "frames": for (int i = 1; i < Number(1); i++) Step(); break;
 					default: Console.WriteLine("unknown command: " + words[0]); continue;
 				}
