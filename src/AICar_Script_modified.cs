@@ -177,7 +177,7 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 			vel_x=vel_x*(-1); //to change the end result to positive for short calculation
 		if(vel_z<0)
 			vel_z=vel_z*(-1); //to change the end result to positive for short calculation
-		var vel=Mathf.Min(vel_x,vel_z); //to get the min value to get the effect of 2d
+		var vel=Mathf.Max(vel_x,vel_z); //to get the max value to get the effect of 2d
 		// speedcheck starts true and nothing shown clears it, so the realignment below runs
 		// whenever vel is under 5.
 		if(vel>50)
@@ -191,13 +191,13 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 			//to make the transform rotate smoothly according the the angle
 			//Slerp - Spherically interpolates between x and y by t. The parameter t is clamped to the range [0, 1].
 			
-			var temp=transform.rotation.z+0; //get the z value of the car. should be 0
+			var temp=Mathf.DeltaAngle(0,transform.eulerAngles.z); //get the z angle of the car. should be 0
 			if(temp>10 || temp<-10)
 			{
 				temp=0;
-				UnityEngine.Quaternion tempRot = transform.rotation;
+				UnityEngine.Vector3 tempRot = transform.eulerAngles;
 				tempRot.z = temp;
-				transform.rotation = tempRot; //if the z lift, bring it down
+				transform.eulerAngles = tempRot; //if the z lift, bring it down
 			}
 		}
 	}
@@ -207,9 +207,9 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 	{
 		try {
 			// Projects the player's offset onto the segment to the next checkpoint, e.g. segment
-			// (10,0,0) and offset (4,0,3) give 40. On the last checkpoint the index overflows and
-			// the previous playerDot is kept.
-			var waydis=((UnityEngine.Transform) waypoints[playerCheckPoint+1]).position-((UnityEngine.Transform) waypoints[playerCheckPoint]).position;
+			// (10,0,0) and offset (4,0,3) give 40. From the last checkpoint the segment runs to the
+			// first.
+			var waydis=((UnityEngine.Transform) waypoints[(playerCheckPoint+1)%waypoints.length]).position-((UnityEngine.Transform) waypoints[playerCheckPoint]).position;
 			var playerwaydis=playerPosition-((UnityEngine.Transform) waypoints[playerCheckPoint]).position;
 			playerDot=Vector3.Dot(playerwaydis,waydis);
 		} catch(System.Exception) {
@@ -221,8 +221,8 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
    	public virtual float getDot()
 	{
 		try {
-			// Same measure for this car; an out-of-range index leaves the previous dotis.
-			var waydis=((UnityEngine.Transform) waypoints[currentWaypoint+1]).position-((UnityEngine.Transform) waypoints[currentWaypoint]).position; //distf between the current waypoint and the next waypoint
+			// Same measure for this car.
+			var waydis=((UnityEngine.Transform) waypoints[(currentWaypoint+1)%waypoints.length]).position-((UnityEngine.Transform) waypoints[currentWaypoint]).position; //distf between the current waypoint and the next waypoint
 			var selfDis=transform.position-((UnityEngine.Transform) waypoints[currentWaypoint]).position;
 			dotis=Vector3.Dot(selfDis,waydis);
 		} catch(System.Exception) {

@@ -84,11 +84,11 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 		}
 		if(staticscript.goStatic==true)
 		{						
-			if(transform.rotation.z>55 || transform.rotation.z<-55) //if the z value goes above or below this value sets it to neutral
+			if(Mathf.Abs(Mathf.DeltaAngle(0,transform.eulerAngles.z))>55) //if the z angle goes above or below this value sets it to neutral
 			{
-				UnityEngine.Quaternion tempRot = transform.rotation;
+				UnityEngine.Vector3 tempRot = transform.eulerAngles;
 				tempRot.z = 0;
-				transform.rotation = tempRot;
+				transform.eulerAngles = tempRot;
 			}
 			rigidbody.drag = rigidbody.velocity.magnitude/250;
 			EngineRPM = (FrontLeftWheel.rpm + FrontRightWheel.rpm) /2 * GearRatio[CurrentGear];
@@ -196,7 +196,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 		var vel_x=rigidbody.velocity.x;
 		var vel_z=rigidbody.velocity.z;
 		// Above 150 on x or z the steering is set to 5, otherwise to pauseMenu.steer.
-		if(Mathf.Max(vel_x,vel_z)<150)
+		if(Mathf.Max(Mathf.Abs(vel_x),Mathf.Abs(vel_z))<150)
 			carSteer=pauseMenu.steer; //dec steering if low speed
 		else
 			carSteer=5; // inc the steering for higher speed

@@ -4,26 +4,26 @@ public class fixZaxis : UnityEngine.MonoBehaviour {
 	
 	public virtual void Start()
 	{
-		rot=transform.rotation.z;
+		rot=transform.eulerAngles.z;
 	}
 	
 	public virtual void Update()
 	{
-		// Keeps rotation z within rot plus or minus 10, setting it back to rot plus or minus 9
-		// when exceeded.
-		if(transform.rotation.z>rot+10)
+		// Keeps the z angle within rot plus or minus 10 degrees, setting it back to rot plus or
+		// minus 9 when exceeded.
+		if(UnityEngine.Mathf.DeltaAngle(rot,transform.eulerAngles.z)>10)
 		{
 			var temp=rot+9;
-			UnityEngine.Quaternion tempRot = transform.rotation;
+			UnityEngine.Vector3 tempRot = transform.eulerAngles;
 			tempRot.z = temp;
-			transform.rotation = tempRot;
+			transform.eulerAngles = tempRot;
 		}
-		if(transform.rotation.z<rot-10)
+		if(UnityEngine.Mathf.DeltaAngle(rot,transform.eulerAngles.z)<-10)
 		{
 			var temp=rot-9;
-			UnityEngine.Quaternion tempRot = transform.rotation;
+			UnityEngine.Vector3 tempRot = transform.eulerAngles;
 			tempRot.z = temp;
-			transform.rotation = tempRot;
+			transform.eulerAngles = tempRot;
 		}
 	}
 

@@ -39,7 +39,10 @@ public class pauseMenu : MonoBehaviour
 		if (playerCar == null)
 		{
 			playerCar = GameObject.FindWithTag("player");
-			carp = ((playerCheckpoints)playerCar.GetComponent("playerCheckpoints"));
+			if (playerCar != null)
+			{
+				carp = ((playerCheckpoints)playerCar.GetComponent("playerCheckpoints"));
+			}
 		}
 		else
 		{

@@ -22,7 +22,7 @@ public class Rocket : UnityEngine.MonoBehaviour {
 
 	public virtual void DetachEmitters()
 	{
-		for (int i = 0; i < gameObject.transform.childCount; i++) {
+		for (int i = gameObject.transform.childCount - 1; i >= 0; i--) {
 			UnityEngine.Transform child = gameObject.transform.GetChild(i);
 			if (child.particleEmitter) {
 				child.parent = null;

@@ -52,6 +52,21 @@ namespace UnityEngine
 			return From(N.Quaternion.CreateFromRotationMatrix(new N.Matrix4x4(r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1)));
 		}
 
+		/// <summary>Degrees from 0 to 360 about x, y and z, as Euler takes them.</summary>
+		internal Vector3 eulerAngles
+		{
+			get
+			{
+				var q = N.Quaternion.Normalize(Num);
+				var x = MathF.Asin(Math.Clamp(2 * (q.W * q.X - q.Y * q.Z), -1, 1));
+				var y = MathF.Atan2(2 * (q.X * q.Z + q.W * q.Y), 1 - 2 * (q.X * q.X + q.Y * q.Y));
+				var z = MathF.Atan2(2 * (q.X * q.Y + q.W * q.Z), 1 - 2 * (q.X * q.X + q.Z * q.Z));
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+			}
+		}
+
+		static float Degrees(float radians) => (radians / Mathf.Deg2Rad % 360 + 360) % 360;
+
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => From(N.Quaternion.Slerp(a.Num, b.Num, Mathf.Clamp01(t)));
 		public static Quaternion Inverse(Quaternion q) => From(N.Quaternion.Inverse(q.Num));
 		public static Quaternion operator *(Quaternion a, Quaternion b) => From(a.Num * b.Num);
@@ -69,6 +84,13 @@ namespace UnityEngine
 		public static int RoundToInt(float f) => (int)MathF.Round(f);
 		public static float Clamp(float f, float min, float max) => Math.Clamp(f, min, max);
 		public static float Clamp01(float f) => Clamp(f, 0, 1);
+
+		/// <summary>The shorter turn from current to target, from -180 to 180 degrees.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			var d = ((target - current) % 360 + 360) % 360;
+			return d > 180 ? d - 360 : d;
+		}
 	}
 
 	public struct Rect

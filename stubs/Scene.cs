@@ -159,6 +159,12 @@ namespace UnityEngine
 			set => localRotation = parent ? Quaternion.Inverse(parent.rotation) * value : value;
 		}
 
+		public Vector3 eulerAngles
+		{
+			get => rotation.eulerAngles;
+			set => rotation = Quaternion.Euler(value.x, value.y, value.z);
+		}
+
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 up => rotation * Vector3.up;
 		public int childCount => children.Count;

@@ -112,17 +112,17 @@ public class PartsTests
 	{
 		Play.Level("Level1");
 		var car = new GameObject("car");
-		car.transform.rotation = new Quaternion(0, 0, 5, 1);
+		car.transform.rotation = Quaternion.Euler(0, 0, 5);
 		var fix = car.AddComponent<fixZaxis>();
 		Play.Frames(1);
-		car.transform.rotation = new Quaternion(0, 0, 15.5f, 1);
+		car.transform.rotation = Quaternion.Euler(0, 0, 15.5f);
 		Play.Frames(1);
-		Assert.Equal(14, car.transform.rotation.z);
-		car.transform.rotation = new Quaternion(0, 0, -5.5f, 1);
+		Assert.Equal(14, car.transform.eulerAngles.z, 2);
+		car.transform.rotation = Quaternion.Euler(0, 0, -5.5f);
 		Play.Frames(1);
-		Assert.Equal(-4, car.transform.rotation.z);
-		car.transform.rotation = new Quaternion(0, 0, 15, 1);
+		Assert.Equal(356, car.transform.eulerAngles.z, 2);
+		car.transform.rotation = Quaternion.Euler(0, 0, 15);
 		Play.Frames(1);
-		Assert.Equal(15, car.transform.rotation.z);
+		Assert.Equal(15, car.transform.eulerAngles.z, 2);
 	}
 }

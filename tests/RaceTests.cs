@@ -129,6 +129,14 @@ public class RaceTests
 		ai.transform.position = new Vector3(-50, 0.5f, 60);
 		Play.Frames(1);
 		Assert.Equal((0, 2), (ai.currentWaypoint, ai.lap));
+
+		ai.transform.rotation = Quaternion.Euler(0, 180, 0);
+		ai.rigidbody.velocity = new Vector3(0, 0, 30);
+		Play.Frames(1);
+		Assert.Equal(-1, ai.transform.forward.z, 3);
+		ai.rigidbody.velocity = new Vector3(0, 0, 3);
+		Play.Frames(1);
+		Assert.True(ai.transform.forward.x > 0.9f);
 	}
 
 	[Fact]
@@ -177,6 +185,12 @@ public class RaceTests
 		Play.Click("Resume Game");
 		Assert.Empty(Play.Drawn());
 		Assert.Equal(1, Time.timeScale);
+
+		Engine.scene.Clear();
+		new GameObject("PauseMenu").AddComponent<pauseMenu>().blackTexture = new Texture();
+		Input.keys.Add(KeyCode.Escape);
+		Play.Frames(1);
+		Assert.Equal(0, Time.timeScale);
 	}
 
 	[Fact]
