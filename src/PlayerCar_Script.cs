@@ -76,8 +76,6 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 	
 	public virtual void Update()
 	{	
-		// This local is always true, so the comparison below tests nitrousShow == true.
-		var pauseMenu=true;
 		if(child==null){
 			child=GameObject.FindWithTag("nitro1").transform;
 			child2=GameObject.FindWithTag("nitro2").transform;
@@ -121,7 +119,7 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 				SmoothFollow.goCam=false;
 			}
 			else            // when nitrous on and boost on, camera comes away 30 degree
-				if(nitrousShow==pauseMenu){
+				if(nitrousShow){
 					SmoothFollow.goCam=true;
 					// Boost gives 1.4 times full-throttle torque and narrows steering to 4 degrees
 					// per unit of input.

@@ -59,34 +59,33 @@ public class mainmenu : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		var isOn = true;
 		GUI.skin = s1;
 		// Flags are tested independently, so two flags set at once would draw both screens
 		// overlapped.
-		if (maindisplay == isOn)
+		if (maindisplay)
 		{
 			mainMenu();
 		}
-		if (newdisplay == isOn)
+		if (newdisplay)
 		{
 		}
-		if (optiondisplay == isOn)
+		if (optiondisplay)
 		{
 			options();
 		}
-		if (helpdisplay == isOn)
+		if (helpdisplay)
 		{
 			help();
 		}
-		if (carselection == isOn)
+		if (carselection)
 		{
 			selection();
 		}
-		if (levelselection == isOn)
+		if (levelselection)
 		{
 			levelsel();
 		}
-		if (creddisplay == isOn)
+		if (creddisplay)
 		{
 			cred();
 		}

@@ -33,7 +33,6 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		var isOn = true;
 		// The car may not exist yet when this runs, so it is searched by the "player" tag until it
 		// is found.
 		if (playerCar == null)
@@ -61,7 +60,7 @@ public class pauseMenu : MonoBehaviour
 			display = !display;
 			controldisplay = false;
 		}
-		if (display == isOn)
+		if (display)
 		{
 			// Time.timeScale is set every frame from the pause flag, so any other timeScale set
 			// elsewhere is overwritten on the next Update.
@@ -75,9 +74,8 @@ public class pauseMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		var isOn = true;
 		GUI.skin = s1;
-		if (display == isOn)
+		if (display)
 		{
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), blackTexture);
 			if (GUI.Button(new Rect(310, 140, 200, 30), "Resume Game"))
@@ -102,11 +100,11 @@ public class pauseMenu : MonoBehaviour
 				Application.LoadLevel("MainMenu");
 			}
 		}
-		if (controldisplay == isOn)
+		if (controldisplay)
 		{
 			controls();
 		}
-		if (displayRaceOVer == isOn)
+		if (displayRaceOVer)
 		{
 			// Race over takes priority, so the pause overlay is suppressed once it starts.
 			display = false;
