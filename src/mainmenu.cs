@@ -153,8 +153,7 @@ public class mainmenu : MonoBehaviour
 			carsel.whichlevel = carsel.whichlevel + 1;
 			carsel.levelselections();
 		}
-		var level = carsel.whichlevel;
-		switch (level)
+		switch (carsel.whichlevel)
 		{
 			case 1:
 			{
@@ -226,8 +225,7 @@ public class mainmenu : MonoBehaviour
 			carsel.whichcar = carsel.whichcar + 1;
 			carsel.carselections();
 		}
-		var car = carsel.whichcar;
-		switch (car)
+		switch (carsel.whichcar)
 		{
 			case 1:
 			{

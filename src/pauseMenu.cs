@@ -28,7 +28,7 @@ public class pauseMenu : MonoBehaviour
 	public virtual void start()
 	{
 		playerCar = GameObject.FindWithTag("player");
-		carp = ((playerCheckpoints)playerCar.GetComponent("playerCheckpoints"));
+		carp = (playerCheckpoints)playerCar.GetComponent("playerCheckpoints");
 	}
 
 	public virtual void Update()
@@ -40,7 +40,7 @@ public class pauseMenu : MonoBehaviour
 			playerCar = GameObject.FindWithTag("player");
 			if (playerCar != null)
 			{
-				carp = ((playerCheckpoints)playerCar.GetComponent("playerCheckpoints"));
+				carp = (playerCheckpoints)playerCar.GetComponent("playerCheckpoints");
 			}
 		}
 		else
@@ -139,14 +139,13 @@ public class pauseMenu : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), blackTexture);
 		GUI.Label(new Rect(160, 120, 600, 80), "Race Finished");
 		{
-			var position = carp.posi;
-			switch (position)
+			switch (carp.posi)
 			{
 				case 1:
 				{
 					// changedscore makes the award happen once, even though OnGUI draws this
 					// screen many times. For example, a first place with 500 saved becomes 2000.
-					if (!(changedscore))
+					if (!changedscore)
 					{
 						int score = PlayerPrefs.GetInt("Player Score");
 						PlayerPrefs.SetInt("Player Score", score + 1500);
@@ -158,7 +157,7 @@ public class pauseMenu : MonoBehaviour
 				}
 				case 2:
 				{
-					if (!(changedscore))
+					if (!changedscore)
 					{
 						int score2 = PlayerPrefs.GetInt("Player Score");
 						PlayerPrefs.SetInt("Player Score", score2 + 1000);
