@@ -34,7 +34,11 @@ public static class Program
 					case "slider": GUI.slider = Number(1); break;
 					case "send": target.SendMessage(words[2], words.Length > 3 ? words[3] : null); break;
 					case "move": target.transform.position = new Vector3(Number(2), Number(3), Number(4)); break;
-					case "set": Boo.Lang.Runtime.RuntimeServices.SetProperty(target.components.First(c => c.GetType().GetField(words[2]) != null), words[2], Number(3)); break;
+					case "set":
+						var component = target.components.First(c => c.GetType().GetField(words[2]) != null);
+						var field = component.GetType().GetField(words[2]);
+						field.SetValue(component, Convert.ChangeType(Number(3), field.FieldType));
+						break;
 					case "hit": target.SendMessage("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(Number(2), 0, 0) }); break;
 					case "show": Show(GameObject.Find(rest)); continue;
 					case "frames": for (int i = 1; i < Number(1); i++) Step(); break;

@@ -17,7 +17,7 @@ public class EmitterCleanup : UnityEngine.MonoBehaviour {
 			UnityEngine.Transform child = gameObject.transform.GetChild(i);
 			if (child.particleEmitter) {
 				child.particleEmitter.emit = false;
-				Boo.Lang.Runtime.RuntimeServices.SetProperty(child.GetComponent("ParticleAnimator"), "autodestruct", (object) (true));
+				((UnityEngine.ParticleAnimator) child.GetComponent("ParticleAnimator")).autodestruct = true;
 			}
 		}
 	}

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Receives the player's identity from the hosting page and keeps it across scene loads.
@@ -30,10 +28,10 @@ public class kongapi : MonoBehaviour
 	{
 		isKongregate = true;
 		Debug.Log("ON KONG");
-		object userArr = UnityRuntimeServices.Invoke(userInfoString, "Split", new object[] { '|' }, typeof(MonoBehaviour));
-		userId = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetSlice(userArr, string.Empty, new object[] { 0 }) }, typeof(MonoBehaviour)));
-		username = (string)RuntimeServices.Coerce(RuntimeServices.GetSlice(userArr, string.Empty, new object[] { 1 }), typeof(string));
-		gameAuthToken = (string)RuntimeServices.Coerce(RuntimeServices.GetSlice(userArr, string.Empty, new object[] { 2 }), typeof(string));
+		string[] userArr = ((string)userInfoString).Split('|');
+		userId = int.Parse(userArr[0]);
+		username = userArr[1];
+		gameAuthToken = userArr[2];
 	}
 
 	public virtual void Update()

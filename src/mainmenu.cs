@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Menu state lives in the display flags below; each OnGUI pass draws every screen whose flag is
@@ -363,7 +362,7 @@ public class mainmenu : MonoBehaviour
 	/// </summary>
 	public virtual void options()
 	{
-		if ((steer == 0) || (RuntimeServices.EqualityOperator(steer, null)))
+		if (steer == 0)
 		{
 			// A stored value of 0 is treated as unset and replaced by the default of 6.
 			steer = 6;
