@@ -96,10 +96,10 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 			if ( audio.pitch > 1.1f )
 				audio.pitch = 1.1f ;
 	        
-	        	var finaldest= Input.GetAxis("Vertical"); //vertical axes for accelerating
+	        	var throttle= Input.GetAxis("Vertical"); //vertical axes for accelerating
 	        	// Any reverse input gives a fixed -0.2 of full torque.
-	        	if(finaldest<0)
-				finaldest=-0.2f; //a value is stored for locating reversing
+	        	if(throttle<0)
+				throttle=-0.2f; //a value is stored for locating reversing
 	        	
 	        	// Amounts are per frame: holding drains 0.03 and releasing refills 0.007, so 100
 	        	// units last about 3334 frames of boost.
@@ -123,14 +123,14 @@ public class PlayerCar_Script : UnityEngine.MonoBehaviour {
 					SmoothFollow.goCam=true;
 					// Boost gives 1.4 times full-throttle torque and narrows steering to 4 degrees
 					// per unit of input.
-					finaldest=1.4f; //to increase the speed on pressing nitrous
+					throttle=1.4f; //to increase the speed on pressing nitrous
 					carSteer=4; //make the car more stable to turn slightly
 				}
 			else //when nitrous is present and button is released ,, comes back to the same camera
 					SmoothFollow.goCam=false;
 	        	
-	        	FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*finaldest;
-	        	FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*finaldest;
+	        	FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*throttle;
+	        	FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear])*throttle;
 			FrontLeftWheel.steerAngle = carSteer * Input.GetAxis("Horizontal");
 			FrontRightWheel.steerAngle = carSteer * Input.GetAxis("Horizontal"); //steer according to steering angle
 		}

@@ -19,7 +19,7 @@ public class pauseMenu : MonoBehaviour
 
 	public playerCheckpoints carp;
 
-	private bool displayRaceOVer;
+	private bool displayRaceOver;
 
 	private bool controldisplay;
 
@@ -50,7 +50,7 @@ public class pauseMenu : MonoBehaviour
 			{
 				if (carp.checkPoints > 2)
 				{
-					displayRaceOVer = true;
+					displayRaceOver = true;
 				}
 			}
 		}
@@ -104,7 +104,7 @@ public class pauseMenu : MonoBehaviour
 		{
 			controls();
 		}
-		if (displayRaceOVer)
+		if (displayRaceOver)
 		{
 			// Race over takes priority, so the pause overlay is suppressed once it starts.
 			display = false;
