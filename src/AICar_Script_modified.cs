@@ -17,7 +17,7 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 	public int waylength=0; // local length var initiated with 0
 	
 	public int currentWaypoint; //get the current waypoint
-	private float dotis; //for dot product
+	private float selfDot; //for dot product
 	private float lastdot; //for self car lastdotproduct
 	public float playerDot; //for playerdot product
 	private float playerlastdot; //playerdot lastdotproduct
@@ -117,10 +117,9 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 	public virtual void GetWaypoints() /* to get the waypoints */
 	{
 		// The result includes the container's own transform, which is skipped below.
-		UnityEngine.Component[] temp_array = waypointContainer.GetComponentsInChildren(typeof(UnityEngine.Transform));
+		UnityEngine.Component[] transforms = waypointContainer.GetComponentsInChildren(typeof(UnityEngine.Transform));
 		waypoints = new UnityScript.Lang.Array();
-		foreach (UnityEngine.Component temp_o in temp_array) {
-			UnityEngine.Transform t = (UnityEngine.Transform) temp_o;
+		foreach (UnityEngine.Transform t in transforms) {
 			if(t != waypointContainer.transform) {
 				// Waypoints are flattened to y = 0 and hidden, changing the shared scene objects
 				// for every car using this container.
@@ -224,11 +223,11 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 			// Same measure for this car.
 			var waydis=((UnityEngine.Transform) waypoints[(currentWaypoint+1)%waypoints.length]).position-((UnityEngine.Transform) waypoints[currentWaypoint]).position; //distf between the current waypoint and the next waypoint
 			var selfDis=transform.position-((UnityEngine.Transform) waypoints[currentWaypoint]).position;
-			dotis=Vector3.Dot(selfDis,waydis);
+			selfDot=Vector3.Dot(selfDis,waydis);
 		} catch(System.Exception) {
 		}
 		// Mathf.Round returns a float holding a whole number.
-		return Mathf.Round(dotis);
+		return Mathf.Round(selfDot);
 	}
 
 }
