@@ -190,12 +190,11 @@ public class AICar_Script_modified : UnityEngine.MonoBehaviour {
 			//to make the transform rotate smoothly according the the angle
 			//Slerp - Spherically interpolates between x and y by t. The parameter t is clamped to the range [0, 1].
 			
-			var temp=Mathf.DeltaAngle(0,transform.eulerAngles.z); //get the z angle of the car. should be 0
-			if(temp>10 || temp<-10)
+			var zAngle=Mathf.DeltaAngle(0,transform.eulerAngles.z); //get the z angle of the car. should be 0
+			if(zAngle>10 || zAngle<-10)
 			{
-				temp=0;
 				UnityEngine.Vector3 tempRot = transform.eulerAngles;
-				tempRot.z = temp;
+				tempRot.z = 0;
 				transform.eulerAngles = tempRot; //if the z lift, bring it down
 			}
 		}

@@ -13,16 +13,14 @@ public class fixZaxis : UnityEngine.MonoBehaviour {
 		// minus 9 when exceeded.
 		if(UnityEngine.Mathf.DeltaAngle(rot,transform.eulerAngles.z)>10)
 		{
-			var temp=rot+9;
 			UnityEngine.Vector3 tempRot = transform.eulerAngles;
-			tempRot.z = temp;
+			tempRot.z = rot+9;
 			transform.eulerAngles = tempRot;
 		}
 		if(UnityEngine.Mathf.DeltaAngle(rot,transform.eulerAngles.z)<-10)
 		{
-			var temp=rot-9;
 			UnityEngine.Vector3 tempRot = transform.eulerAngles;
-			tempRot.z = temp;
+			tempRot.z = rot-9;
 			transform.eulerAngles = tempRot;
 		}
 	}
